@@ -2,6 +2,13 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
+/// Which red ball contact a shot is waiting for: the first, or the other one after it.
+/// </summary>
+public enum CollBall {
+	First, Second
+}
+
+/// <summary>
 /// Added to the selected cue ball; keeps the scoring state for the current shot, which GameManager
 /// resets after each shot.
 /// </summary>

@@ -12,6 +12,13 @@ public class Boundary
 	public float xMin, xMax, zMin, zMax;
 }
 /// <summary>
+/// Round state: start until the first shot, move while the ball rolls, pause between shots.
+/// </summary>
+public enum State
+{
+	start, move, pause
+}
+/// <summary>
 /// Runs the round loop: ball choice, aiming, the shot, scoring reset, lives and saving the best
 /// score.
 /// </summary>
