@@ -46,7 +46,7 @@ public static class Program {
 
 	/// <summary>Builds a fresh scene, wired as the game's scene wires it, and runs its first frame.</summary>
 	public static void Scene(){
-		Coroutine.Reset ();
+		Engine.Reset ();
 		var sm = Obj ("SoundManager");
 		sm.AddComponent<AudioSource> ();
 		var sound = sm.AddComponent<SoundManager> ();
@@ -114,7 +114,7 @@ public static class Program {
 		Obj ("wall2", 0.74f, 1.82f, 0).tag = "wall2";
 		Obj ("wall3", 0, 1.82f, -1.45f).tag = "wall3";
 		Obj ("wall4", -0.74f, 1.82f, 0).tag = "wall4";
-		Coroutine.Frame ();
+		Engine.Frame ();
 	}
 
 	static float F(string s){
@@ -149,7 +149,7 @@ public static class Program {
 			foreach (var go in GameObject.all) go.GetComponent<Rigidbody> ()?.Sleep ();
 			break;
 		case "wait":
-			for (int i = (int)Math.Round (F (w [1]) / Time.deltaTime); i > 0; i--) Coroutine.Frame ();
+			for (int i = (int)Math.Round (F (w [1]) / Time.deltaTime); i > 0; i--) Engine.Frame ();
 			break;
 		case "show":
 			foreach (var go in GameObject.all) {

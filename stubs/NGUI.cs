@@ -1,5 +1,5 @@
 // A small working replacement for the NGUI members that the game calls, not NGUI itself: labels
-// hold their text, bars and sliders hold a value and call their onChange handlers when it changes.
+// hold their text, bars and sliders hold a value from 0 to 1 and call their onChange handlers when it changes.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

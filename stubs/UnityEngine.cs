@@ -138,7 +138,10 @@ namespace UnityEngine {
 				if (!c.done && c.owner && ready(c)) c.Step();
 			running.RemoveAll(c => c.done || !c.owner);
 		}
+	}
 
+	/// <summary>The engine's player loop, as the start drives it.</summary>
+	internal static class Engine {
 		/// <summary>
 		/// One frame as Unity runs it: Awake and Start of new components on active objects, one
 		/// physics step, Update, then the coroutines waiting on null, on time or on another coroutine.
@@ -147,9 +150,9 @@ namespace UnityEngine {
 			var live = GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 			foreach (var b in live.Where(b => !b.awoken)) { b.awoken = true; b.Call("Awake"); }
 			foreach (var b in live.Where(b => !b.started)) { b.started = true; b.Call("Start"); }
-			Resume(c => c.wait is WaitForFixedUpdate);
+			Coroutine.Resume(c => c.wait is WaitForFixedUpdate);
 			foreach (var b in live) if (b && b.gameObject.activeSelf) b.Call("Update");
-			Resume(c => c.wait == null || c.wait is WaitForSeconds && Time.time >= c.until || c.wait is Coroutine d && d.done);
+			Coroutine.Resume(c => c.wait == null || c.wait is WaitForSeconds && Time.time >= c.until || c.wait is Coroutine d && d.done);
 			Input.keys.Clear();
 			Time.frame++;
 		}
@@ -157,7 +160,7 @@ namespace UnityEngine {
 		/// <summary>Destroys every object, so that the start can build a fresh scene.</summary>
 		internal static void Reset(){
 			foreach (var go in GameObject.all.ToArray()) Object.Destroy(go);
-			running.Clear();
+			Coroutine.running.Clear();
 			Time.frame = 0;
 			Application.quit = false;
 		}
