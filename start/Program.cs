@@ -82,9 +82,6 @@ public static class Program {
 		um.Strike_Zone = Obj ("Strike_Zone");
 		um.Strike_Zone.AddComponent<Collider> ();
 		um.Strike_Point = Obj ("Strike_Point");
-		um.LArrow = Obj ("LArrow");
-		um.RArrow = Obj ("RArrow");
-		um.Pause = Obj ("Pause");
 		um.Convert = Obj ("Convert", active: false);
 		um.mcamera = mcamera.gameObject;
 		um.scamera = scamera.gameObject;
@@ -94,9 +91,7 @@ public static class Program {
 		player.AddComponent<BallStrike> ();
 		player.AddComponent<MoveCamera> ().mcamera = mcamera.gameObject;
 		pc.SelectedBall = new BallManager ();
-		pc.mcamera = mcamera;
 		pc.cue = Obj ("cue", 0, 2, -1);
-		pc.cueEnd = Obj ("cueEnd").transform;
 
 		var sub = Add<SubCameraControl> ("SubCameraControl");
 		sub.SubCamera = scamera;
