@@ -19,7 +19,6 @@ namespace UnityEngine {
 				GameObject.all.Remove(go);
 				foreach (var c in go.components) c.destroyed = true;
 			}
-			if (obj is Component comp) comp.gameObject.components.Remove(comp);
 		}
 
 		/// <summary>An active copy of a prefab, with copies of its components.</summary>
