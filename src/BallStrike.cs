@@ -82,8 +82,9 @@ public class BallStrike : MonoBehaviour {
 		} 
 
 		else if (UIManager.instance.OnPower == 2){
-			// Started by name; it also runs on every later frame while OnPower stays 2, until Wait
-			// sets it to 0.
+			// Started by name once: OnPower leaves 2 at once, so a frame that passes before Wait's
+			// physics step starts no second Wait.
+			UIManager.instance.OnPower = 0;
 			StartCoroutine("Wait");
 			
 		

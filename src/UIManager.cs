@@ -41,7 +41,7 @@ public class UIManager : MonoBehaviour {
 	//3 way life
 	public GameObject[] Life;
     /// <summary>
-    /// Power drag state: 1 while dragging, 2 on release and 0 once the shot is done.
+    /// Power drag state: 1 while dragging, 2 on release and 0 once the shot is fired.
     /// </summary>
     public int OnPower;
 

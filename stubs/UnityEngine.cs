@@ -143,13 +143,14 @@ namespace UnityEngine {
 	internal static class Engine {
 		/// <summary>
 		/// One frame as Unity runs it: Awake and Start of new components on active objects, one
-		/// physics step, Update, then the coroutines waiting on null, on time or on another coroutine.
+		/// physics step (none in a frame drawn faster than the physics runs), Update, then the
+		/// coroutines waiting on null, on time or on another coroutine.
 		/// </summary>
-		internal static void Frame(){
+		internal static void Frame(bool physicsStep = true){
 			var live = GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 			foreach (var b in live.Where(b => !b.awoken)) { b.awoken = true; b.Call("Awake"); }
 			foreach (var b in live.Where(b => !b.started)) { b.started = true; b.Call("Start"); }
-			Coroutine.Resume(c => c.wait is WaitForFixedUpdate);
+			if (physicsStep) Coroutine.Resume(c => c.wait is WaitForFixedUpdate);
 			foreach (var b in live) if (b && b.gameObject.activeSelf) b.Call("Update");
 			Coroutine.Resume(c => c.wait == null || c.wait is WaitForSeconds && Time.time >= c.until || c.wait is Coroutine d && d.done);
 			Input.keys.Clear();

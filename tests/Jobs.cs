@@ -113,8 +113,10 @@ public class Jobs : Game {
 		Vector3 camera = um.mcamera.transform.position;
 		Play("mouse 676 396", "DectectPosition", "wait 0.02", "OnRelease");
 		Vector3 cue = pc.cue.transform.position;
-		string printed = Play("OnPowerDrag", "wait 2", "OnPowerDragOff", "wait 0.04");
-		Assert.Contains("sound collision", printed);
+		Play("OnPowerDrag", "wait 2", "OnPowerDragOff", "wait 0.02");
+		// A frame drawn before the physics step fires no second shot.
+		Engine.Frame(false);
+		Assert.Equal(1, Count(Play("wait 0.02"), "sound collision"));
 		Near(cue, pc.cue.transform.position);
 		var rb = Ball(2).GetComponent<Rigidbody>();
 		Near((Ball(2).transform.position - camera).normalized * 200, rb.velocity);
