@@ -146,8 +146,9 @@ public class ColliderDetection : MonoBehaviour {
 		if (t == CollBall.Second) {
 			
 			// A point needs the other red ball after the first; three or more cushions give 30,
-			// otherwise 10.
-			if ( RedBall1Chk== true && col.gameObject.tag == "RedBall2") {
+			// otherwise 10. The other red is marked too, so a shot scores once.
+			if ( RedBall1Chk== true && !RedBall2Chk && col.gameObject.tag == "RedBall2") {
+				RedBall2Chk = true;
 				if (cnt_Wall > 2) {
 					
 					
@@ -162,7 +163,8 @@ public class ColliderDetection : MonoBehaviour {
 					GameManager.instance.CurrentScore.text = string.Format ("{0:0000}",GameManager.instance.current_score);
                     StartCoroutine("BoFunc");
 				}
-			} else if (RedBall2Chk==true && col.gameObject.tag == "RedBall1") {
+			} else if (RedBall2Chk==true && !RedBall1Chk && col.gameObject.tag == "RedBall1") {
+				RedBall1Chk = true;
 				if (cnt_Wall > 2) {
 					
 					GameManager.instance.current_score += 30;

@@ -147,6 +147,9 @@ public class Jobs : Game {
 		Assert.Equal(3, Count(printed, "sound collision"));
 		Assert.DoesNotContain("cushion bonus", Play("wait 0.7"));
 		Assert.Contains("sound cushion bonus", Play("wait 0.2"));
+		// The reds touched again in the same shot score no more.
+		Play("hit RedBall2", "hit RedBall1");
+		Assert.Equal("0030", GameManager.instance.CurrentScore.text);
 	}
 
 	[Fact]
