@@ -105,7 +105,7 @@ public class UIManager : MonoBehaviour {
 
 
 		//esc키를 누를 경우 일시 정지 창이뜨는것
-		if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape)) { 
+		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape)) { 
             SoundManager.instance.PlayButtonClk();
             PausePanel.SetActive(true);
 		}

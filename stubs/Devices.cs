@@ -38,7 +38,8 @@ namespace UnityEngine {
 		public static Vector3 mousePosition;
 		internal static bool mouseUp;
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
-		public static bool GetKey(KeyCode key){ return keys.Contains(key); }
+		/// <summary>A key that the start presses is down for one frame: the frame it went down in.</summary>
+		public static bool GetKeyDown(KeyCode key){ return keys.Contains(key); }
 		public static bool GetMouseButtonUp(int button){ return mouseUp; }
 	}
 
