@@ -22,7 +22,7 @@ public class ColliderDetection : MonoBehaviour {
 	public bool chk_Wall3;
 	public bool chk_Wall4;
 	public int cnt_Wall;
-	public CollBall t;
+	public CollBall nextRed;
 	
 	
 	private static ColliderDetection _instance;
@@ -57,8 +57,8 @@ public class ColliderDetection : MonoBehaviour {
 	
 	void Start(){
 		cnt_Wall = 0;
-		t = CollBall.First;
-		t = CollBall.First;
+		nextRed = CollBall.First;
+		nextRed = CollBall.First;
 		RedBall1Chk=false;
 		RedBall2Chk = false;
 		MinusBall = false;
@@ -125,25 +125,25 @@ public class ColliderDetection : MonoBehaviour {
 
 
 		
-		// The first red ball touched is stored, then t moves to Second.
-		if (t == CollBall.First) {
+		// The first red ball touched is stored, then nextRed moves to Second.
+		if (nextRed == CollBall.First) {
 			if(col.gameObject.tag == "RedBall1"){
 				if(!RedBall1Chk){
 					RedBall1Chk = true;
-					t= CollBall.Second;
+					nextRed= CollBall.Second;
 				}
 			}
 			if(col.gameObject.tag == "RedBall2"){
 				if(!RedBall2Chk){
 					RedBall2Chk = true;
-					t= CollBall.Second;
+					nextRed= CollBall.Second;
 				}
 			}
 			
 		}
 
 
-		if (t == CollBall.Second) {
+		if (nextRed == CollBall.Second) {
 			
 			// A point needs the other red ball after the first; three or more cushions give 30,
 			// otherwise 10. The other red is marked too, so a shot scores once.

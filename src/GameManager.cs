@@ -189,7 +189,7 @@ public class GameManager : MonoBehaviour {
 						ColliderDetection.Instance.RedBall1Chk = false;
 						ColliderDetection.Instance.RedBall2Chk = false;
 						ColliderDetection.Instance.MinusBall = false;
-						ColliderDetection.Instance.t = CollBall.First;
+						ColliderDetection.Instance.nextRed = CollBall.First;
 						ColliderDetection.Instance.chk_Wall1 = false;
 						ColliderDetection.Instance.chk_Wall2 = false;
 						ColliderDetection.Instance.chk_Wall3 = false;
