@@ -58,7 +58,6 @@ public class ColliderDetection : MonoBehaviour {
 	void Start(){
 		cnt_Wall = 0;
 		nextRed = CollBall.First;
-		nextRed = CollBall.First;
 		RedBall1Chk=false;
 		RedBall2Chk = false;
 		MinusBall = false;
