@@ -306,10 +306,10 @@ public class GameManager : MonoBehaviour {
 
 					pc.ball_Strike.chk_isMoved = true;
 					pc.ball_Strike.cue_isMoved = false;		
-					int ghg = -1;
+					int reverse = -1;
 					// A factor of -1 applies the reverse of the last spin offset, putting the cue
 					// back on centre.
-					pc.cue.transform.Translate (new Vector3(pc.ball_Strike.startAllowedPos.x*ghg, -pc.ball_Strike.startAllowedPos.y*ghg, 0) );
+					pc.cue.transform.Translate (new Vector3(pc.ball_Strike.startAllowedPos.x*reverse, -pc.ball_Strike.startAllowedPos.y*reverse, 0) );
 				}
 				um.OnLeft =false;
 				um.OnRight=false;
