@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/jobs.md, each asserting what the job must give.</summary>
+/// <summary>One test for each thing the player does or the game must do, asserting what it gives.</summary>
 public class Jobs : Game {
 	static UIManager um { get { return UIManager.instance; } }
 	static PlayerController pc { get { return PlayerController.instance; } }

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The scoring, foul and best-score rules that the jobs rest on.</summary>
+/// <summary>The scoring, foul and best-score rules that play rests on.</summary>
 public class Rules : Game {
 	static GameManager gm { get { return GameManager.instance; } }
 
